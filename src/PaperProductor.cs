@@ -38,7 +38,7 @@ namespace Lorririx.NetExam
                {
                    // The package goes under WorkPath\ExamPage\<examId>\<studentId>. Question
                    // materials are read from WorkPath itself.
-                   ExportExamPaper(PagePaper, WorkPath + "\\ExamPage", WorkPath , exam.ExamID, studentId);
+                   ExportExamPaper(PagePaper, Path.Combine(WorkPath, "ExamPage"), WorkPath , exam.ExamID, studentId);
                    return true;
                }
                else
@@ -75,7 +75,7 @@ namespace Lorririx.NetExam
                 //生成并保存学生试卷包
                if (PagePaper != null)     
                {
-                   ExportExamPaper(PagePaper, WorkPath + "\\ExamPage", WorkPath, exam.ExamID, studentId);
+                   ExportExamPaper(PagePaper, Path.Combine(WorkPath, "ExamPage"), WorkPath, exam.ExamID, studentId);
                    return true;
                }
                else
@@ -227,11 +227,11 @@ namespace Lorririx.NetExam
                 string id = studentId[i].Trim();
                 // Images are shared per exam folder, not per student. The existence check in
                 // ImageCopy means a second student's run does not copy them again.
-                ImageCopy(path + "\\" + examId, storePath, paper);
+                ImageCopy(Path.Combine(path, examId), storePath, paper);
                 // The call order matters. ConPage writes the XML before copying materials, because
                 // writing the XML is what assigns PageQuestionID values. Those values become the
                 // material folder names.
-                ConPage(path + "\\" + examId + "\\" + id.Trim(), paper, storePath.Trim(), examId, studentId[i]);
+                ConPage(Path.Combine(path, examId, id.Trim()), paper, storePath.Trim(), examId, studentId[i]);
             }
         }
 
@@ -249,20 +249,20 @@ namespace Lorririx.NetExam
                 // only if at least one question has an image.
                 if (paper.QuestionCollection[i].QuestionImagePath.Trim() != "")
                 {
-                    string NewDirectory = TPath + "\\Images";
+                    string NewDirectory = Path.Combine(TPath, "Images");
                     Directory.CreateDirectory(NewDirectory);
                     // File.Copy without overwrite throws if the target exists. This check avoids
                     // that, and it also keeps an existing copy even if the source file has
                     // changed.
-                    if (!File.Exists(NewDirectory + "\\" + paper.QuestionCollection[i].QuestionImagePath.Trim()))
+                    if (!File.Exists(Path.Combine(NewDirectory, paper.QuestionCollection[i].QuestionImagePath.Trim())))
                     {
                         // Source layout: <storePath>\<GroupQuestionID>\<image file>. A missing
                         // source is skipped silently, so the package may lack an image that its
                         // XML still refers to.
-                        if (File.Exists(questionPath + "\\" + paper.QuestionCollection[i].GroupQuestionID.Trim() + "\\" + paper.QuestionCollection[i].QuestionImagePath.Trim()))
+                        if (File.Exists(Path.Combine(questionPath, paper.QuestionCollection[i].GroupQuestionID.Trim(), paper.QuestionCollection[i].QuestionImagePath.Trim())))
                         {
-                            File.Copy(questionPath + "\\" + paper.QuestionCollection[i].GroupQuestionID.Trim() + "\\" + paper.QuestionCollection[i].QuestionImagePath.Trim(),
-                                      NewDirectory + "\\" + paper.QuestionCollection[i].QuestionImagePath.Trim());
+                            File.Copy(Path.Combine(questionPath, paper.QuestionCollection[i].GroupQuestionID.Trim(), paper.QuestionCollection[i].QuestionImagePath.Trim()),
+                                      Path.Combine(NewDirectory, paper.QuestionCollection[i].QuestionImagePath.Trim()));
                         }
                     }
                 }
@@ -284,7 +284,7 @@ namespace Lorririx.NetExam
             Directory.CreateDirectory(PagePath);
             //生成基本事件XML文档
 
-            CreateXml(ExamID, CerID, PagePath + "\\Paper_" + CerID.Trim() + ".epp", ref Page);
+            CreateXml(ExamID, CerID, Path.Combine(PagePath, "Paper_" + CerID.Trim() + ".epp"), ref Page);
 
             //复制试题相关文件到事件子目录
             CopyFile(QuestionGroupPath, PagePath, ref Page);
@@ -300,7 +300,7 @@ namespace Lorririx.NetExam
         {
             // Material source: <QuestionPath>\Material\Store_<StoreId>\<GroupQuestionID>. It is
             // copied to <PagePath>\<PageQuestionID>.
-            string loadpath = QuestionPath + "\\Material\\Store_" + Page.StoreId;
+            string loadpath = Path.Combine(QuestionPath, "Material", "Store_" + Page.StoreId);
             for (int i = 0; i < Page.QuestionCollection.Count; i++)
             {
                 // Only operation questions (type "5") carry material folders.
@@ -310,8 +310,8 @@ namespace Lorririx.NetExam
                     // source folder is missing, no target folder is made.
                     if (Page.QuestionCollection[i].QuestionKen.Trim() == "2" | Page.QuestionCollection[i].QuestionKen.Trim() == "3" | Page.QuestionCollection[i].QuestionKen.Trim() == "1")
                     {
-                        string loadFile = loadpath + "\\" + Page.QuestionCollection[i].GroupQuestionID;
-                        string saveFile = PagePath + "\\" + Page.QuestionCollection[i].PageQuestionID;
+                        string loadFile = Path.Combine(loadpath, Page.QuestionCollection[i].GroupQuestionID);
+                        string saveFile = Path.Combine(PagePath, Page.QuestionCollection[i].PageQuestionID);
                         if (Directory.Exists(loadFile)) CopyDirectory(loadFile, saveFile);
                     }
                     // Kinds 4, 5 and 6 get an empty folder named after the paper question id.
@@ -319,7 +319,7 @@ namespace Lorririx.NetExam
                     // the folder.
                     if (Page.QuestionCollection[i].QuestionKen.Trim() == "4" | Page.QuestionCollection[i].QuestionKen.Trim() == "5" | Page.QuestionCollection[i].QuestionKen.Trim() == "6")
                     {
-                        string saveFile = PagePath + "\\" + Page.QuestionCollection[i].PageQuestionID;
+                        string saveFile = Path.Combine(PagePath, Page.QuestionCollection[i].PageQuestionID);
                         if (!Directory.Exists(saveFile)) Directory.CreateDirectory(saveFile);
                     }
                 }
@@ -898,13 +898,13 @@ namespace Lorririx.NetExam
             Directory.CreateDirectory(disPath);
             for (int i = 0; i < fi.Length; i++)
             {
-                fi[i].CopyTo(disPath + "\\" + fi[i].Name, true);
+                fi[i].CopyTo(Path.Combine(disPath, fi[i].Name), true);
             }
 
             DirectoryInfo[] cdi = di.GetDirectories();
             for (int i = 0; i < cdi.Length; i++)
             {
-                CopyDirectory(cdi[i].FullName, disPath + "\\" + cdi[i].Name);
+                CopyDirectory(cdi[i].FullName, Path.Combine(disPath, cdi[i].Name));
             }
         }
         #endregion
