@@ -868,17 +868,16 @@ namespace Lorririx.NetExam
                     }
                     QuestionPaper.ChildNodes[0].AppendChild(SubQuestion);
                 }
-
-                //完整xml文件再填充内容 
-                #region 二进制填充
-                Lorririx.API.CryptoFile cf = new Lorririx.API.CryptoFile();
-                // Overwrites the plain file at FilePath with the CryptoFile output of the whole
-                // document. The call sits inside the question loop, so it runs once for each
-                // question; the last run holds the complete document. With no questions, the file
-                // keeps only the empty root.
-                cf.Write(ref QuestionPaper, FilePath);//保存文档
-                #endregion
             }
+
+            //完整xml文件再填充内容 
+            #region 二进制填充
+            Lorririx.API.CryptoFile cf = new Lorririx.API.CryptoFile();
+            // Overwrites the plain file at FilePath with the CryptoFile output of the whole
+            // document, once every question is in it; a paper with no questions gets the root
+            // with its attributes.
+            cf.Write(ref QuestionPaper, FilePath);//保存文档
+            #endregion
         }
 
         /// <summary>

@@ -59,6 +59,7 @@ namespace Lorririx.NetExam.BLL
     public class PaperLogic
     {
         private QuestionStoreDac storeFile = null;
+        private string storeId = "";
 
 
 
@@ -70,6 +71,7 @@ namespace Lorririx.NetExam.BLL
         {
             // An unknown store id resolves to an empty file name, which is then passed to
             // QuestionStoreDac unchanged.
+            this.storeId = storeId;
             string storeFileName = getStoreFileName(storeId);
             storeFile = new QuestionStoreDac(storeFileName);
         }
@@ -144,9 +146,9 @@ namespace Lorririx.NetExam.BLL
 
                 for (int i = 0; i < ds.Tables[0].Rows.Count; i++)
                 {
-                    // Type 5 keeps the image and all four options, and no steps are attached to
-                    // it.
-                    if ( ds.Tables[0].Rows[i]["QuesType"].ToString().Trim() == "5" )//操作题比较特殊
+                    // Types 1 to 4 keep the image and all four options, and no steps are attached
+                    // to them. Operation questions (type 5) take the steps branch.
+                    if ( ds.Tables[0].Rows[i]["QuesType"].ToString().Trim() != "5" )//操作题比较特殊
                     {
                         PaperQuestionEntity question = new PaperQuestionEntity();
                         question.GroupQuestionID = ds.Tables[0].Rows[i]["QuesId"].ToString().Trim();
@@ -166,7 +168,7 @@ namespace Lorririx.NetExam.BLL
                         existCQId +=" and QuesId<>" + question.GroupQuestionID + "";
                         paper.QuestionCollection.Add(question);
                     }
-                    else//其他题型则默认操作步骤
+                    else//操作题读取操作步骤
                     {
                         PaperQuestionEntity question = new PaperQuestionEntity();
                         question.GroupQuestionID = ds.Tables[0].Rows[i]["QuesId"].ToString().Trim();
@@ -181,7 +183,7 @@ namespace Lorririx.NetExam.BLL
                         DataRow[] drOpSteps = dtOperateStep.Select("QuesId='" + question.GroupQuestionID.Trim() + "'", "OprateCode");
                         // A question with no steps gets an empty material file.
                         question.MaterialFile = drOpSteps.Length > 0 ? drOpSteps[0]["Param1"].ToString().Trim() : "";
-                        if (question.QuestionKen.Trim() == "6")//场景操作题
+                        if (question.QuestionKen.Trim() != "6")//操作流程题
                         {
                             string[] ps = new String[drOpSteps.Length];
                             for (int j = 0; j < drOpSteps.Length; j++)
@@ -194,7 +196,7 @@ namespace Lorririx.NetExam.BLL
                             }
                             question.Pr = ps;
                         }
-                        else//是操作流程题
+                        else//是场景操作题
                         {
                             // Each entry packs four fields joined with '$': description,
                             // OprateCode, Param1, Param2. A '$' inside any of these values would
@@ -211,7 +213,7 @@ namespace Lorririx.NetExam.BLL
                             }
                             question.Pr = ps;
                         }                        
-                        // Non-operation questions are also added to the exclusion chain.
+                        // Operation questions are also added to the exclusion chain.
                         existCQId +=" and QuesId<>" + question.GroupQuestionID + "";
                         paper.QuestionCollection.Add(question);
                     }
@@ -263,6 +265,8 @@ namespace Lorririx.NetExam.BLL
         public PaperEntity ReadPaper(string paperId)
         {
             PaperEntity paper=new PaperEntity();
+            paper.PaperId = paperId;
+            paper.StoreId = storeId;
             string[] sqlArray = new string[2];
             sqlArray[0] = "select a.OrderId,a.Score,b.* from Paper_Questions as a inner join  Store_Questions as b on a.QuesId = b.QuesId where a.PaperId = " + SqlNumber(paperId);
             // All step columns are read, because the packed step strings need OprateCode and the
@@ -275,7 +279,7 @@ namespace Lorririx.NetExam.BLL
             //试题
             for (int i = 0; i < ds.Tables["question"].Rows.Count; i++)
             {
-                if ( ds.Tables[0].Rows[i]["QuesType"].ToString().Trim() == "5" )//操作题
+                if ( ds.Tables[0].Rows[i]["QuesType"].ToString().Trim() != "5" )//非操作题
                 {
                     PaperQuestionEntity question = new PaperQuestionEntity();
                     question.GroupQuestionID = ds.Tables[0].Rows[i]["QuesId"].ToString().Trim();
@@ -293,7 +297,7 @@ namespace Lorririx.NetExam.BLL
                     question.QuestionXX4 = ds.Tables[0].Rows[i]["Option4"].ToString().Trim();
                     paper.QuestionCollection.Add(question);
                 }
-                else//其他题型则默认操作步骤
+                else//操作题读取操作步骤
                 {
                     PaperQuestionEntity question = new PaperQuestionEntity();
                     question.GroupQuestionID = ds.Tables[0].Rows[i]["QuesId"].ToString().Trim();
@@ -303,10 +307,11 @@ namespace Lorririx.NetExam.BLL
                     question.QuestionMS = ds.Tables[0].Rows[i]["Descript"].ToString().Trim();
                     question.QuestionStraitGrade = ds.Tables[0].Rows[i]["EasyLevel"].ToString().Trim();
                     question.QuestionType = ds.Tables[0].Rows[i]["QuesType"].ToString().Trim();
-                    // No sort order is given here, unlike CreatePaper, so the step order depends
-                    // on the table. MaterialFile stays empty on this path.
-                    DataRow[] drOpSteps = ds.Tables["oprateQuestion"].Select("QuesId='" + question.GroupQuestionID.Trim() + "'");
-                    if (question.QuestionKen.Trim() == "6")//场景操作题
+                    // As in CreatePaper, the steps are sorted by OprateCode and the first one gives
+                    // the material file.
+                    DataRow[] drOpSteps = ds.Tables["oprateQuestion"].Select("QuesId='" + question.GroupQuestionID.Trim() + "'", "OprateCode");
+                    question.MaterialFile = drOpSteps.Length > 0 ? drOpSteps[0]["Param1"].ToString().Trim() : "";
+                    if (question.QuestionKen.Trim() != "6")//操作流程题
                     {
                         String[] ps = new String[drOpSteps.Length];
                         for (int j = 0; j < drOpSteps.Length; j++)
@@ -319,7 +324,7 @@ namespace Lorririx.NetExam.BLL
                         }
                         question.Pr = ps;
                     }
-                    else//是操作流程题
+                    else//是场景操作题
                     {
                         String[] ps = new String[drOpSteps.Length];
                         for (int j = 0; j < drOpSteps.Length; j++)
