@@ -53,6 +53,11 @@ insert into Mode_Param values ('M1','1','','',2,20);";
             Run(ExamDb, schema + ExamData);
             Run(ExamDb, "insert into Store_List values ('1', @p0)", BankDb);
             Run(BankDb, schema + BankData);
+            // Question 1's image and question 40's material folder, where the library looks.
+            Directory.CreateDirectory(Path.Combine(Folder, "1"));
+            File.WriteAllText(Path.Combine(Folder, "1", "q1.png"), "image");
+            Directory.CreateDirectory(Path.Combine(Folder, "Material", "Store_1", "40"));
+            File.WriteAllText(Path.Combine(Folder, "Material", "Store_1", "40", "a.doc"), "material");
         }
 
         public string ExamDb
