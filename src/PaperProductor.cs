@@ -21,6 +21,7 @@ namespace Lorririx.NetExam
         /// <returns>是否成功生成试卷</returns>
         public static bool ExamPageIssue(string conString, string WorkPath, string studentId)
         {
+            string newPackage = null;   //本次新建的学生试卷包目录，失败时删除
             try
             {
                // Sets a process-wide connection string that later database calls use. The
@@ -38,6 +39,8 @@ namespace Lorririx.NetExam
                {
                    // The package goes under WorkPath\ExamPage\<examId>\<studentId>. Question
                    // materials are read from WorkPath itself.
+                   string package = Path.Combine(WorkPath, "ExamPage", exam.ExamID, studentId.Trim());
+                   if (!Directory.Exists(package)) newPackage = package;
                    ExportExamPaper(PagePaper, Path.Combine(WorkPath, "ExamPage"), WorkPath , exam.ExamID, studentId);
                    return true;
                }
@@ -48,9 +51,10 @@ namespace Lorririx.NetExam
             }
             catch (Exception ex)
             {
-                // Any failure becomes false, with no detail: a missing exam, a bad mode row, a
-                // parse error or an IO error. Files written before the failure stay on disk.
-                return false;
+                // Any failure becomes false: a missing exam, a bad mode row, a parse error or an IO
+                // error. The cause goes to the trace listeners, and a package folder that this
+                // call made is removed with what was written into it.
+                return IssueFailed(ex, newPackage);
             }
         }
 
@@ -64,6 +68,7 @@ namespace Lorririx.NetExam
         {
             // Identical to the overload above, except that the connection string is not set. Call
             // the three-argument overload first, or set SysEnv.ConnString another way.
+            string newPackage = null;   //本次新建的学生试卷包目录，失败时删除
             try
             {
                 //根据学生ID获取考试ID和考试设定类型
@@ -75,6 +80,8 @@ namespace Lorririx.NetExam
                 //生成并保存学生试卷包
                if (PagePaper != null)     
                {
+                   string package = Path.Combine(WorkPath, "ExamPage", exam.ExamID, studentId.Trim());
+                   if (!Directory.Exists(package)) newPackage = package;
                    ExportExamPaper(PagePaper, Path.Combine(WorkPath, "ExamPage"), WorkPath, exam.ExamID, studentId);
                    return true;
                }
@@ -85,8 +92,29 @@ namespace Lorririx.NetExam
             }
             catch (Exception ex)
             {
-                return false;
+                return IssueFailed(ex, newPackage);
             }
+        }
+
+        /// <summary>
+        /// 试卷生成失败：报告原因，删除本次新建的试卷包
+        /// </summary>
+        /// <param name="ex">失败原因</param>
+        /// <param name="newPackage">本次新建的学生试卷包目录，没有则为null</param>
+        /// <returns>false</returns>
+        private static bool IssueFailed(Exception ex, string newPackage)
+        {
+            System.Diagnostics.Trace.TraceError("ExamPageIssue: " + ex);
+            try
+            {
+                // A folder that was there before keeps its files, such as a student's saved work.
+                if (newPackage != null && Directory.Exists(newPackage)) Directory.Delete(newPackage, true);
+            }
+            catch (Exception deleteEx)
+            {
+                System.Diagnostics.Trace.TraceError("ExamPageIssue: " + deleteEx);
+            }
+            return false;
         }
 
         #region 试卷生成试题取题
