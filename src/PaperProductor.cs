@@ -761,18 +761,18 @@ namespace Lorririx.NetExam
                                     // Kind 6 entries are '$'-separated: field 0 is the step text,
                                     // field 1 a code, field 2 an address, field 3 a port. An entry
                                     // with fewer fields throws IndexOutOfRange.
-                                    string SuberrInfo = ExamPage.QuestionCollection[i].Pr[j].Trim().Split('$')[1];
+                                    string stepCode = ExamPage.QuestionCollection[i].Pr[j].Trim().Split('$')[1];
                                     // Codes 66 to 69 add a note that the result must be saved in
                                     // the question folder. Other codes show the text as it is.
-                                    if (SuberrInfo.Trim() != "66" & SuberrInfo.Trim() != "67" & SuberrInfo.Trim() != "68" & SuberrInfo.Trim() != "69")
+                                    if (stepCode.Trim() != "66" & stepCode.Trim() != "67" & stepCode.Trim() != "68" & stepCode.Trim() != "69")
                                     {
-                                        string errInfo = ExamPage.QuestionCollection[i].Pr[j].Trim().Split('$')[0];
-                                        SubDescriptionWord = SubDescriptionWord + "[br]第" + (j + 1).ToString() + "步：" + errInfo;
+                                        string stepText = ExamPage.QuestionCollection[i].Pr[j].Trim().Split('$')[0];
+                                        SubDescriptionWord = SubDescriptionWord + "[br]第" + (j + 1).ToString() + "步：" + stepText;
                                     }
                                     else
                                     {
-                                        string errInfo = ExamPage.QuestionCollection[i].Pr[j].Trim().Split('$')[0] + "(要求保存在题目文件夹下)";
-                                        SubDescriptionWord = SubDescriptionWord + "[br]第" + (j + 1).ToString() + "步：" + errInfo;
+                                        string stepText = ExamPage.QuestionCollection[i].Pr[j].Trim().Split('$')[0] + "(要求保存在题目文件夹下)";
+                                        SubDescriptionWord = SubDescriptionWord + "[br]第" + (j + 1).ToString() + "步：" + stepText;
                                     }
                                 }
                                 else
@@ -791,16 +791,16 @@ namespace Lorririx.NetExam
                             {
                                 if (ExamPage.QuestionCollection[i].QuestionKen.Trim() == "6")
                                 {
-                                    string errInfo = ExamPage.QuestionCollection[i].Pr[j].Trim().Split('$')[1];
-                                    if (errInfo.Trim() != "66" & errInfo.Trim() != "67" & errInfo.Trim() != "68" & errInfo.Trim() != "69")
+                                    string stepCode = ExamPage.QuestionCollection[i].Pr[j].Trim().Split('$')[1];
+                                    if (stepCode.Trim() != "66" & stepCode.Trim() != "67" & stepCode.Trim() != "68" & stepCode.Trim() != "69")
                                     {
-                                        string SuberrInfo = ExamPage.QuestionCollection[i].Pr[j].Trim().Split('$')[0];
-                                        SubDescriptionWord = SubDescriptionWord + "[br]第" + (j + 1).ToString() + "步：" + SuberrInfo;
+                                        string stepText = ExamPage.QuestionCollection[i].Pr[j].Trim().Split('$')[0];
+                                        SubDescriptionWord = SubDescriptionWord + "[br]第" + (j + 1).ToString() + "步：" + stepText;
                                     }
                                     else
                                     {
-                                        string SuberrInfo = ExamPage.QuestionCollection[i].Pr[j].Trim().Split('$')[0] + "(要求保存在题目文件夹下)";
-                                        SubDescriptionWord = SubDescriptionWord + "[br]第" + (j + 1).ToString() + "步：" + SuberrInfo;
+                                        string stepText = ExamPage.QuestionCollection[i].Pr[j].Trim().Split('$')[0] + "(要求保存在题目文件夹下)";
+                                        SubDescriptionWord = SubDescriptionWord + "[br]第" + (j + 1).ToString() + "步：" + stepText;
                                     }
                                 }
                                 else
@@ -867,11 +867,11 @@ namespace Lorririx.NetExam
                         System.Xml.XmlElement SubItems = QuestionPaper.CreateElement("Items");
                         // One Item per Pr entry: code, address and port, separated by single
                         // spaces.
-                        for (int err = 0; err < ExamPage.QuestionCollection[i].Pr.Length; err++)
+                        for (int j = 0; j < ExamPage.QuestionCollection[i].Pr.Length; j++)
                         {
                             System.Xml.XmlElement SubItem1 = QuestionPaper.CreateElement("Item");
-                            string ip = ExamPage.QuestionCollection[i].Pr[err].Trim().Split('$')[2].Trim();
-                            string Port = ExamPage.QuestionCollection[i].Pr[err].Trim().Split('$')[3].Trim();
+                            string ip = ExamPage.QuestionCollection[i].Pr[j].Trim().Split('$')[2].Trim();
+                            string Port = ExamPage.QuestionCollection[i].Pr[j].Trim().Split('$')[3].Trim();
 
                             if (ip.Trim().Length > 9)
                             {
@@ -887,7 +887,7 @@ namespace Lorririx.NetExam
                                 if (Port.IndexOf("://", 0, 9) != -1)
                                     Port = Port.Substring(Port.IndexOf("://", 0, 9) + 3, Port.Length - Port.IndexOf("://", 0, 9) - 3);
                             }
-                            SubItem1.InnerText = ExamPage.QuestionCollection[i].Pr[err].Trim().Split('$')[1].Trim() + @" " + ip + @" " + Port;
+                            SubItem1.InnerText = ExamPage.QuestionCollection[i].Pr[j].Trim().Split('$')[1].Trim() + @" " + ip + @" " + Port;
                             SubItems.AppendChild(SubItem1);
                         }
 
