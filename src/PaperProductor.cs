@@ -259,7 +259,7 @@ namespace Lorririx.NetExam
                 // The call order matters. ConPage writes the XML before copying materials, because
                 // writing the XML is what assigns PageQuestionID values. Those values become the
                 // material folder names.
-                ConPage(Path.Combine(path, examId, id.Trim()), paper, storePath.Trim(), examId, studentId[i]);
+                ConPage(Path.Combine(path, examId, id), paper, storePath.Trim(), examId, studentId[i]);
             }
         }
 
@@ -440,7 +440,7 @@ namespace Lorririx.NetExam
                     System.Xml.XmlElement SubDescription = QuestionPaper.CreateElement("Descript");
                     XmlAttribute AttImage = QuestionPaper.CreateAttribute("Image");
                     SubDescription.InnerText = ExamPage.QuestionCollection[i].QuestionMS.Trim();
-                    AttImage.Value = ExamPage.QuestionCollection[i].QuestionImagePath.Trim(); ;
+                    AttImage.Value = ExamPage.QuestionCollection[i].QuestionImagePath.Trim();
                     SubDescription.Attributes.Append(AttImage);
 
                     //试题选项
@@ -512,7 +512,7 @@ namespace Lorririx.NetExam
                     System.Xml.XmlElement SubDescription = QuestionPaper.CreateElement("Descript");
                     XmlAttribute AttImage = QuestionPaper.CreateAttribute("Image");
                     SubDescription.InnerText = ExamPage.QuestionCollection[i].QuestionMS.Trim();
-                    AttImage.Value = ExamPage.QuestionCollection[i].QuestionImagePath.Trim(); ;
+                    AttImage.Value = ExamPage.QuestionCollection[i].QuestionImagePath.Trim();
                     SubDescription.Attributes.Append(AttImage);
 
                     //试题选项
@@ -580,7 +580,7 @@ namespace Lorririx.NetExam
                     System.Xml.XmlElement SubDescription = QuestionPaper.CreateElement("Descript");
                     XmlAttribute AttImage = QuestionPaper.CreateAttribute("Image");
                     SubDescription.InnerText = ExamPage.QuestionCollection[i].QuestionMS.Trim();
-                    AttImage.Value = ExamPage.QuestionCollection[i].QuestionImagePath.Trim(); ;
+                    AttImage.Value = ExamPage.QuestionCollection[i].QuestionImagePath.Trim();
                     SubDescription.Attributes.Append(AttImage);
 
                     //试题选项
@@ -641,7 +641,7 @@ namespace Lorririx.NetExam
                     System.Xml.XmlElement SubDescription = QuestionPaper.CreateElement("Descript");
                     XmlAttribute AttImage = QuestionPaper.CreateAttribute("Image");
                     SubDescription.InnerText = ExamPage.QuestionCollection[i].QuestionMS.Trim();
-                    AttImage.Value = ExamPage.QuestionCollection[i].QuestionImagePath.Trim(); ;
+                    AttImage.Value = ExamPage.QuestionCollection[i].QuestionImagePath.Trim();
                     SubDescription.Attributes.Append(AttImage);
 
                     //试题选项
@@ -753,7 +753,7 @@ namespace Lorririx.NetExam
                             // later entries are numbered from j rather than j+1. For example, Pr =
                             // [x, y, z] gives 第1步：y and 第2步：z.
                             if (ExamPage.QuestionCollection[i].QuestionKen.Trim() == "2" | ExamPage.QuestionCollection[i].QuestionKen.Trim() == "3")
-                                SubDescriptionWord = (SubDescriptionWord == null ? "" : "");
+                                SubDescriptionWord = "";
                             else
                             {
                                 if (ExamPage.QuestionCollection[i].QuestionKen.Trim() == "6")
