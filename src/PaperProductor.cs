@@ -321,8 +321,8 @@ namespace Lorririx.NetExam
         /// <summary>
         /// 把试题根据试题包Id到试卷包里面
         /// </summary>
-        /// <param name="QuestionPath">试卷包路径</param>
-        /// <param name="PagePath">试题包路径</param>
+        /// <param name="QuestionPath">试题包路径</param>
+        /// <param name="PagePath">试卷包路径</param>
         /// <param name="Page">试卷</param>
         private static void CopyFile(string QuestionPath, string PagePath, ref BLL.PaperEntity Page)
         {
@@ -343,8 +343,6 @@ namespace Lorririx.NetExam
                         if (Directory.Exists(loadFile)) CopyDirectory(loadFile, saveFile);
                     }
                     // Kinds 4, 5 and 6 get an empty folder named after the paper question id.
-                    // Presumably this is where the student saves work; the shown code only creates
-                    // the folder.
                     if (Page.QuestionCollection[i].QuestionKen.Trim() == "4" | Page.QuestionCollection[i].QuestionKen.Trim() == "5" | Page.QuestionCollection[i].QuestionKen.Trim() == "6")
                     {
                         string saveFile = Path.Combine(PagePath, Page.QuestionCollection[i].PageQuestionID);
@@ -911,27 +909,27 @@ namespace Lorririx.NetExam
         /// <summary>
         /// 拷贝文件夹
         /// </summary>
-        /// <param name="sousePath">源文件夹</param>
-        /// <param name="disPath">目标名称</param>
-        private static void CopyDirectory(string sousePath, string disPath)
+        /// <param name="sourcePath">源文件夹</param>
+        /// <param name="destPath">目标名称</param>
+        private static void CopyDirectory(string sourcePath, string destPath)
         {
             // Recursive copy. Files at each level are overwritten, and nested folders are mirrored
-            // under disPath. A missing source throws from GetFiles, so callers check
+            // under destPath. A missing source throws from GetFiles, so callers check
             // Directory.Exists first.
-            DirectoryInfo di = new DirectoryInfo(sousePath.Trim());
+            DirectoryInfo di = new DirectoryInfo(sourcePath.Trim());
             FileInfo[] fi = di.GetFiles();
             // The target folder is created even if the source folder is empty, so every copied
             // question still gets its folder.
-            Directory.CreateDirectory(disPath);
+            Directory.CreateDirectory(destPath);
             for (int i = 0; i < fi.Length; i++)
             {
-                fi[i].CopyTo(Path.Combine(disPath, fi[i].Name), true);
+                fi[i].CopyTo(Path.Combine(destPath, fi[i].Name), true);
             }
 
             DirectoryInfo[] cdi = di.GetDirectories();
             for (int i = 0; i < cdi.Length; i++)
             {
-                CopyDirectory(cdi[i].FullName, Path.Combine(disPath, cdi[i].Name));
+                CopyDirectory(cdi[i].FullName, Path.Combine(destPath, cdi[i].Name));
             }
         }
         #endregion
