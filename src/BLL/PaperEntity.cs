@@ -36,12 +36,12 @@ namespace Lorririx.NetExam.BLL
             get { return storeId; }
             set { storeId = value; }
         }
-        private int score=0;
+        private int totalScore=0;
 
         public int TotalScore
         {
-            get { return score; }
-            set { score = value; }
+            get { return totalScore; }
+            set { totalScore = value; }
         }
         /// <summary>
         /// The list is created with the entity, so callers can Add to it without a null check.
