@@ -105,8 +105,7 @@ namespace Lorririx.NetExam.BLL
             string[] tbArray = new string[2];
             tbArray[0] = "question";
             tbArray[1] = "oprateQuestion";
-            DataSet ds= storeFile.ExecuteQuery(sqlArray, tbArray);
-            return ds;
+            return storeFile.ExecuteQuery(sqlArray, tbArray);
         }
 
         /// <summary>
@@ -375,15 +374,10 @@ namespace Lorririx.NetExam.BLL
         /// </summary>
         private string getStoreFileName(string storeId)
         {
-           
-            string storeFileName;
-
             string strSql = string.Format("select FileName from Store_List where StoreId = '{0}'", EscapeSql(storeId));
 
             object storeTag = Lorririx.API.UniDac.ExecuteScalar(strSql);
-            storeFileName = storeTag == null ? "" : storeTag.ToString();
-
-            return storeFileName;
+            return storeTag == null ? "" : storeTag.ToString();
         }
 
         /// <summary>
